@@ -1,0 +1,9 @@
+using LitJson;
+
+public static class JsonDataExtension
+{
+    public static bool Contains(this JsonData data, string key)
+    {
+        return data.ContainsKey(key);
+    }
+}

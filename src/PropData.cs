@@ -1,0 +1,5 @@
+public class PropData
+{
+    public string Name;
+    public string Description;
+}
