@@ -59,7 +59,6 @@ public class InoriServer
 
     JsonData Answer(string action, JsonData body)
     {
-        JsonData answer = new JsonData();
         switch (action)
         {
             case "GetInoriInfo":
@@ -68,8 +67,9 @@ public class InoriServer
                 return Draw(body["Type"].ToString(), (int)body["Batch"]);
             case "GetAwardInfo":
                 Info["AwardInfoType"] = "1";
-                answer["Cards"] = m_award;
-                return answer;
+                JsonData award = new JsonData();
+                award["Cards"] = m_award;
+                return award;
             case "GetInoriHistory":
                 return m_history;
         }

@@ -59,12 +59,9 @@ public static class Prefabs
 
     static UnityEngine.Object Child(GameObject parent, string name, Type type)
     {
-        GameObject child = name == "m_tab" ? Build(name, typeof(PrayTabImg)) : type == typeof(GameObject) ? new GameObject(name) : Build(name, type);
-        if (name == "m_tab")
-        {
-            // Pray's m_tab is a tab carrying PrayTabImg, its highlight off until a click selects it.
-            child.GetComponent<PrayTabImg>().m_objSelect.SetActive(false);
-        }
+        // Pray's m_tab is a tab carrying PrayTabImg, its highlight off until a click selects it.
+        GameObject child = Build(name, name == "m_tab" ? new[] { typeof(PrayTabImg) } : type == typeof(GameObject) ? Type.EmptyTypes : new[] { type });
+        child.GetComponent<PrayTabImg>()?.m_objSelect.SetActive(false);
         child.transform.parent = parent.transform;
         return type == typeof(GameObject) ? child : child.m_components.First(type.IsInstanceOfType);
     }

@@ -50,11 +50,12 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (field.GetValue(item) is Object value)
+                        object value = field.GetValue(item);
+                        if (value is Object obj)
                         {
-                            field.SetValue(item, Map(value));
+                            field.SetValue(item, Map(obj));
                         }
-                        else if (field.GetValue(item) is Object[] array)
+                        else if (value is Object[] array)
                         {
                             Array mapped = (Array)array.Clone();
                             for (int i = 0; i < array.Length; i++)
