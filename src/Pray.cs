@@ -741,7 +741,7 @@ public class Pray : UIWindow
         if (null != t2d)
         {
             char[] c = { '/', '\\' };
-            string[] strarr = url.Split(c);
+            string[] strarr = www.url.Split(c);
             string name = strarr[strarr.Length - 1];
 
             string[] AtlastrArr = taburl.Split(c);

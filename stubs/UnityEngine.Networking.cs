@@ -25,6 +25,7 @@ namespace UnityEngine.Networking
         static readonly HttpClient s_client = new HttpClient();
         HttpRequestMessage m_request;
 
+        public string url => m_request.RequestUri.ToString();
         public string error { get; private set; }
         public DownloadHandler downloadHandler { get; set; }
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using LitJson;
 using UnityEngine;
+using UnityEngine.Networking;
 using Xunit;
 
 public class PrayWindowTests
@@ -110,6 +111,19 @@ public class PrayWindowTests
         NewMenuData.Instance.AddTexture("banner3.png", cached);
         Game.Click(pray, "OnClickTab", "3");
         Assert.Same(cached, pray.m_texPrayBanner.mainTexture);
+    }
+
+    [Fact]
+    public void ABannerThatArrivesAfterTheTabChangedIsCachedUnderItsOwnNameAndNotShown()
+    {
+        NewMenuData.Instance.m_objTextureWeather.Clear();
+        Pray pray = Game.Open();
+        UnityWebRequest late = UnityWebRequestTexture.GetTexture(Game.Server.Url + "banner1.png");
+        late.SendWebRequest();
+        Game.Click(pray, "OnClickTab", "2");
+        pray.gameObject.SendMessage("OnBanner", late);
+        Assert.Equal("banner2.png", pray.m_texPrayBanner.mainTexture.name);
+        Assert.Equal("banner2.png", NewMenuData.Instance.m_objTextureWeather["banner2.png"].name);
     }
 
     [Fact]
