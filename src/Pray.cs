@@ -235,7 +235,7 @@ public class Pray : UIWindow
             freeCoupon = int.Parse(inoriData["UserPropNum"].ToString());
 
             m_objNewCurrency.SetActive(true);
-            if (freeCoupon >= int.Parse(inoriData["PropTenTimesBatchCost"].ToString()))
+            if (freeCoupon >= couponTen)
             {
                 Common.LoadPropImg(inoriData["PropId"].ToString(), m_sprConsumeProp[0]);
                 Common.LoadPropImg(inoriData["PropId"].ToString(), m_sprConsumeProp[1]);
@@ -243,7 +243,7 @@ public class Pray : UIWindow
                 m_texPrayPrice[0].text = couponOne.ToString();
                 m_texPrayPrice[1].text = couponTen.ToString();
             }
-            else if (freeCoupon >= int.Parse(inoriData["PropCost"].ToString()) && freeCoupon < int.Parse(inoriData["PropTenTimesBatchCost"].ToString()))
+            else if (freeCoupon >= couponOne && freeCoupon < couponTen)
             {
                 // Coupons cover a single draw but not ten, so the two buttons show different
                 // currencies: coupon icon and price on the left, stone icon and price on the
@@ -322,14 +322,14 @@ public class Pray : UIWindow
         // only the first is shown, in a central position.
         if (CardIdData.Count > 1)
         {
-            m_pobjViewCardDetails[0].transform.localPosition = new UnityEngine.Vector3(162, -108, 0);
-            m_pobjViewCardDetails[1].transform.localPosition = new UnityEngine.Vector3(407, -83, 0);
+            m_pobjViewCardDetails[0].transform.localPosition = new Vector3(162, -108, 0);
+            m_pobjViewCardDetails[1].transform.localPosition = new Vector3(407, -83, 0);
             m_pobjViewCardDetails[0].SetActive(true);
             m_pobjViewCardDetails[1].SetActive(true);
         }
         else
         {
-            m_pobjViewCardDetails[0].transform.localPosition = new UnityEngine.Vector3(288, -130, 0);
+            m_pobjViewCardDetails[0].transform.localPosition = new Vector3(288, -130, 0);
             m_pobjViewCardDetails[0].SetActive(true);
             m_pobjViewCardDetails[1].SetActive(false);
         }
@@ -370,16 +370,16 @@ public class Pray : UIWindow
         // shown.
         if (CardIdData[0].Contains("ContractCondition"))
         {
-            contractCondition = (string)CardIdData[0]["ContractCondition"].ToString();
+            contractCondition = CardIdData[0]["ContractCondition"].ToString();
             if (CardIdData[0].Contains("SkillNew"))
             {
-                contractskillId = (string)CardIdData[0]["SkillNew"].ToString();
-                cardId[0] = (string)CardIdData[0]["CardId"].ToString();
+                contractskillId = CardIdData[0]["SkillNew"].ToString();
+                cardId[0] = CardIdData[0]["CardId"].ToString();
             }
             else
             {
                 contractskillId = "";
-                cardId[0] = (string)CardIdData[0]["CardId"].ToString();
+                cardId[0] = CardIdData[0]["CardId"].ToString();
             }
         }
         else
@@ -387,13 +387,13 @@ public class Pray : UIWindow
             contractCondition = null;
             if (CardIdData[0].Contains("SkillNew"))
             {
-                skillId = (string)CardIdData[0]["SkillNew"].ToString();
-                cardId[0] = (string)CardIdData[0]["CardId"].ToString();
+                skillId = CardIdData[0]["SkillNew"].ToString();
+                cardId[0] = CardIdData[0]["CardId"].ToString();
             }
             else
             {
                 skillId = "";
-                cardId[0] = (string)CardIdData[0]["CardId"].ToString();
+                cardId[0] = CardIdData[0]["CardId"].ToString();
             }
         }
         CardData carddata = Singleton<CardDataBase>.Instance.GetCardForID(cardId[0]);
@@ -419,16 +419,16 @@ public class Pray : UIWindow
     {
         if (CardIdData[1].Contains("ContractCondition"))
         {
-            contractCondition = (string)CardIdData[1]["ContractCondition"].ToString();
+            contractCondition = CardIdData[1]["ContractCondition"].ToString();
             if (CardIdData[1].Contains("SkillNew"))
             {
-                contractskillId = (string)CardIdData[1]["SkillNew"].ToString();
-                cardId[1] = (string)CardIdData[1]["CardId"].ToString();
+                contractskillId = CardIdData[1]["SkillNew"].ToString();
+                cardId[1] = CardIdData[1]["CardId"].ToString();
             }
             else
             {
                 contractskillId = "";
-                cardId[1] = (string)CardIdData[1]["CardId"].ToString();
+                cardId[1] = CardIdData[1]["CardId"].ToString();
             }
         }
         else
@@ -436,13 +436,13 @@ public class Pray : UIWindow
             contractCondition = null;
             if (CardIdData[1].Contains("SkillNew"))
             {
-                skillId = (string)CardIdData[1]["SkillNew"].ToString();
-                cardId[1] = (string)CardIdData[1]["CardId"].ToString();
+                skillId = CardIdData[1]["SkillNew"].ToString();
+                cardId[1] = CardIdData[1]["CardId"].ToString();
             }
             else
             {
                 skillId = "";
-                cardId[1] = (string)CardIdData[1]["CardId"].ToString();
+                cardId[1] = CardIdData[1]["CardId"].ToString();
             }
         }
         CardData carddata = Singleton<CardDataBase>.Instance.GetCardForID(cardId[1]);
@@ -516,15 +516,15 @@ public class Pray : UIWindow
             isBuyStar = true;
         }
         else if (freeCoupon < couponOne && chooseStatus == "2")
-        {////祈愿券
+        {//祈愿券
             return;
         }
         else if (freeCoupon < couponOne && int.Parse(prayOnce) > newCurrency && chooseStatus == "3")
-        {////祈愿券、星钻
+        {//祈愿券、星钻
             isBuyStar = true;
         }
 
-        if (isBuyStar == true)
+        if (isBuyStar)
         {
             UISystem.Instance.CreateMessageBox("GUI/CommonWindows/PropInfoBox/PropConsumeBoxPrefab", UILayer.ZOrder.Layer_MessageBox_Medium,
             (UIMessageBox layer) =>
@@ -622,7 +622,7 @@ public class Pray : UIWindow
         {//祈愿券、星钻
             isBuyStar = true;
         }
-        if (isBuyStar == true)
+        if (isBuyStar)
         {
             UISystem.Instance.CreateMessageBox("GUI/CommonWindows/PropInfoBox/PropConsumeBoxPrefab", UILayer.ZOrder.Layer_MessageBox_Medium,
             (UIMessageBox layer) =>
@@ -737,7 +737,7 @@ public class Pray : UIWindow
             return;
         }
 
-        Texture2D t2d = (www.downloadHandler as UnityEngine.Networking.DownloadHandlerTexture).texture;
+        Texture2D t2d = (www.downloadHandler as DownloadHandlerTexture).texture;
         if (null != t2d)
         {
             char[] c = { '/', '\\' };
