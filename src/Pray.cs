@@ -111,10 +111,9 @@ public class Pray : UIWindow
     /// </summary>
     void PTList(string type)
     {
-        JsonData data = PTdata;
         List<DictionaryEntry> entrys = new List<DictionaryEntry>();
         // Entries are copied into a list so they can be indexed.
-        foreach (DictionaryEntry de in (IDictionary)data)
+        foreach (DictionaryEntry de in (IDictionary)PTdata)
             entrys.Add(de);
         for (int j = 0; j < entrys.Count; j++)
         {
@@ -743,10 +742,6 @@ public class Pray : UIWindow
             char[] c = { '/', '\\' };
             string[] strarr = www.url.Split(c);
             string name = strarr[strarr.Length - 1];
-
-            string[] AtlastrArr = taburl.Split(c);
-            string AtlasName = AtlastrArr[AtlastrArr.Length - 1];
-
 
             // The texture is cached before the window check, so a download that finishes after the
             // window is gone is still reused next time.
