@@ -74,15 +74,15 @@ public class Pray : UIWindow
         InoriData = res.Data["Inori"];
         for (int i = 0; i < InoriData.Count; i++)
         {
-            GameObject m_InoriItem = UnityEngine.Object.Instantiate(m_tab) as GameObject;
+            GameObject tabItem = UnityEngine.Object.Instantiate(m_tab) as GameObject;
             // Tab names are 1-based pool positions. OnClickTab parses the name and PrayInfoData
             // subtracts one, so the name, the InoriData index and PrayType must stay in step.
-            m_InoriItem.name = (i + 1).ToString();
-            m_InoriItem.transform.parent = m_grid.gameObject.transform;
-            m_InoriItem.transform.localScale = Vector3.one;
-            m_InoriItem.transform.localPosition = new Vector3(0, 0, 0);
+            tabItem.name = (i + 1).ToString();
+            tabItem.transform.parent = m_grid.gameObject.transform;
+            tabItem.transform.localScale = Vector3.one;
+            tabItem.transform.localPosition = new Vector3(0, 0, 0);
             taburl = InoriData[i]["IconUrl"].ToString();
-            PrayTabImg script = m_InoriItem.GetComponent<PrayTabImg>();
+            PrayTabImg script = tabItem.GetComponent<PrayTabImg>();
             script.Init(taburl);
             m_prayTabImgList.Add(script);
             int type = int.Parse(InoriData[i]["Type"].ToString());
@@ -109,15 +109,15 @@ public class Pray : UIWindow
     /// The PT object maps pool type to bonus count. When no key matches, the label and ptNum keep
     /// their earlier values.
     /// </summary>
-    void PTList(string type)
+    void ShowPTNum(string type)
     {
-        List<DictionaryEntry> entrys = new List<DictionaryEntry>();
+        List<DictionaryEntry> entries = new List<DictionaryEntry>();
         // Entries are copied into a list so they can be indexed.
         foreach (DictionaryEntry de in (IDictionary)PTdata)
-            entrys.Add(de);
-        for (int j = 0; j < entrys.Count; j++)
+            entries.Add(de);
+        for (int j = 0; j < entries.Count; j++)
         {
-            DictionaryEntry item = entrys[j];
+            DictionaryEntry item = entries[j];
             if (type == item.Key.ToString())
             {
                 m_labPTNum.text = item.Value.ToString();
@@ -298,7 +298,7 @@ public class Pray : UIWindow
         }
         else
         {
-            PTList(drawType);
+            ShowPTNum(drawType);
             m_pobjPT.SetActive(true);
             m_labOverTime.gameObject.SetActive(true);
         }
@@ -307,7 +307,7 @@ public class Pray : UIWindow
         // pool with PTStatus "1" still shows it. The end-time label is set only by drawType.
         if (inoriData["PTStatus"].ToString() == "1")
         {
-            PTList(drawType);
+            ShowPTNum(drawType);
             m_pobjPT.SetActive(true);
         }
         else
@@ -350,16 +350,16 @@ public class Pray : UIWindow
 
     void OnClickNewCurrencyDetailsl()
     {
-        string Scorein = LanguageSystem.Instance.IDTable.GetUIString("Award_88");
-        string ScorePurposein = LanguageSystem.Instance.IDTable.GetUIString("Award_88_Describe");
-        Singleton<EndlessPalaceControl>.Instance.ShowObjInfo(Scorein, ScorePurposein);
+        string newCurrencyName = LanguageSystem.Instance.IDTable.GetUIString("Award_88");
+        string newCurrencyDescription = LanguageSystem.Instance.IDTable.GetUIString("Award_88_Describe");
+        Singleton<EndlessPalaceControl>.Instance.ShowObjInfo(newCurrencyName, newCurrencyDescription);
     }
 
     void OnClickLuckyDetailsl()
     {
-        string destinyValue = LanguageSystem.Instance.IDTable.GetUIString("HD_maze_luck");
-        string destinyValueHint = LanguageSystem.Instance.IDTable.GetUIString("Pray_LuckyDescribe");
-        Singleton<EndlessPalaceControl>.Instance.ShowObjInfo(destinyValue, destinyValueHint);
+        string luckName = LanguageSystem.Instance.IDTable.GetUIString("HD_maze_luck");
+        string luckDescription = LanguageSystem.Instance.IDTable.GetUIString("Pray_LuckyDescribe");
+        Singleton<EndlessPalaceControl>.Instance.ShowObjInfo(luckName, luckDescription);
     }
     string[] cardId = new string[2];
     void OnClickViewCardDetails1()
@@ -717,8 +717,8 @@ public class Pray : UIWindow
         // The loading placeholder is loaded once and then cached under "loading".
         if (!NewMenuData.Instance.ExsitTexture("loading"))
         {
-            Texture text = ResourceSystem.Load<Texture2D>("UIAtlas/Pray/jiazaizhong_di");
-            NewMenuData.Instance.AddTexture("loading", text);
+            Texture texture = ResourceSystem.Load<Texture2D>("UIAtlas/Pray/jiazaizhong_di");
+            NewMenuData.Instance.AddTexture("loading", texture);
         }
 
         m_texPrayBanner.mainTexture = NewMenuData.Instance.m_objTextureWeather["loading"];
@@ -740,8 +740,8 @@ public class Pray : UIWindow
         if (null != t2d)
         {
             char[] c = { '/', '\\' };
-            string[] strarr = www.url.Split(c);
-            string name = strarr[strarr.Length - 1];
+            string[] names = www.url.Split(c);
+            string name = names[names.Length - 1];
 
             // The texture is cached before the window check, so a download that finishes after the
             // window is gone is still reused next time.
