@@ -80,7 +80,7 @@ public class Pray : UIWindow
             tabItem.name = (i + 1).ToString();
             tabItem.transform.parent = m_grid.gameObject.transform;
             tabItem.transform.localScale = Vector3.one;
-            tabItem.transform.localPosition = new Vector3(0, 0, 0);
+            tabItem.transform.localPosition = Vector3.zero;
             taburl = InoriData[i]["IconUrl"].ToString();
             PrayTabImg script = tabItem.GetComponent<PrayTabImg>();
             script.Init(taburl);

@@ -213,6 +213,7 @@ namespace UnityEngine
     public record struct Vector3(float x, float y, float z)
     {
         public static Vector3 one => new Vector3(1, 1, 1);
+        public static Vector3 zero => new Vector3(0, 0, 0);
     }
 
     public class Texture : Object
